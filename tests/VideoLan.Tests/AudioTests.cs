@@ -1,0 +1,42 @@
+using System;
+using Xunit;
+
+namespace VideoLan.Tests
+{
+    public class AudioTests
+    {
+        [Fact]
+        public void AudioSettingsOfAPlayingWave()
+        {
+            string mrl = TestMedia.Mrl(TestMedia.Wav("settings", 5000));
+            using (VideoLanClient client = new VideoLanClient(TestMedia.Options))
+            using (VlcMedia media = client.NewMedia(mrl))
+            using (VlcMediaPlayer player = client.NewMediaPlayer())
+            {
+                player.Media = media;
+                player.Play();
+                VlcAudio audio = player.Audio;
+                TestMedia.WaitFor(delegate { return audio.TrackCount == 2 && audio.Track >= 0; }, "the audio track");
+
+                Assert.Equal("Disable", audio.TrackList[0]);
+                Assert.Equal(2, audio.TrackList.Count);
+
+                audio.Volume = 50;
+                Assert.Equal(50, audio.Volume);
+                audio.Mute = true;
+                TestMedia.WaitFor(delegate { return audio.Mute; }, "mute");
+                audio.ToggleMute();
+                TestMedia.WaitFor(delegate { return !audio.Mute; }, "unmute");
+
+                audio.Channel = VlcAudioOutputChannel.Left;
+                Assert.Equal(VlcAudioOutputChannel.Left, audio.Channel);
+                audio.Delay = 250;
+                Assert.Equal(250, audio.Delay);
+                int track = audio.Track;
+                audio.Track = -1;
+                TestMedia.WaitFor(delegate { return audio.Track == -1; }, "no track");
+                Assert.NotEqual(-1, track);
+            }
+        }
+    }
+}
