@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace VideoLan
 {
@@ -245,6 +246,464 @@ namespace VideoLan
         }
 
         #endregion Playback
+
+        #region Chapters and titles
+
+        public int Chapter
+        {
+            get
+            {
+                int chapter = InteropMethods.libvlc_media_player_get_chapter(p_media_player);
+                InteropMethods.CheckException();
+                return chapter;
+            }
+            set
+            {
+                InteropMethods.libvlc_media_player_set_chapter(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        public int ChapterCount
+        {
+            get
+            {
+                int count = InteropMethods.libvlc_media_player_get_chapter_count(p_media_player);
+                InteropMethods.CheckException();
+                return count;
+            }
+        }
+
+        public int ChapterCountForTitle(int title)
+        {
+            int count = InteropMethods.libvlc_media_player_get_chapter_count_for_title(p_media_player, title);
+            InteropMethods.CheckException();
+            return count;
+        }
+
+        public int Title
+        {
+            get
+            {
+                int title = InteropMethods.libvlc_media_player_get_title(p_media_player);
+                InteropMethods.CheckException();
+                return title;
+            }
+            set
+            {
+                InteropMethods.libvlc_media_player_set_title(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        public int TitleCount
+        {
+            get
+            {
+                int count = InteropMethods.libvlc_media_player_get_title_count(p_media_player);
+                InteropMethods.CheckException();
+                return count;
+            }
+        }
+
+        public void PreviousChapter()
+        {
+            InteropMethods.libvlc_media_player_previous_chapter(p_media_player);
+            InteropMethods.CheckException();
+        }
+
+        public void NextChapter()
+        {
+            InteropMethods.libvlc_media_player_next_chapter(p_media_player);
+            InteropMethods.CheckException();
+        }
+
+        #endregion Chapters and titles
+
+        #region Video output
+
+        /// <summary>
+        /// Gets or sets the window handle that video is drawn into.
+        /// </summary>
+        public IntPtr Drawable
+        {
+            get
+            {
+                IntPtr drawable = InteropMethods.libvlc_media_player_get_hwnd(p_media_player);
+                InteropMethods.CheckException();
+                return drawable;
+            }
+            set
+            {
+                InteropMethods.libvlc_media_player_set_hwnd(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Sets whether libVLC handles mouse events (true), or leaves them to the drawable (false).
+        /// </summary>
+        public bool MouseInput
+        {
+            set
+            {
+                InteropMethods.libvlc_video_set_mouse_input(p_media_player, value ? 1u : 0u);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Sets whether libVLC handles key events (true), or leaves them to the drawable (false).
+        /// </summary>
+        public bool KeyInput
+        {
+            set
+            {
+                InteropMethods.libvlc_video_set_key_input(p_media_player, value ? 1u : 0u);
+                InteropMethods.CheckException();
+            }
+        }
+
+        public void ToggleFullscreen()
+        {
+            InteropMethods.libvlc_toggle_fullscreen(p_media_player);
+            InteropMethods.CheckException();
+        }
+
+        public bool Fullscreen
+        {
+            get
+            {
+                bool fullscreen = InteropMethods.libvlc_get_fullscreen(p_media_player);
+                InteropMethods.CheckException();
+                return fullscreen;
+            }
+            set
+            {
+                InteropMethods.libvlc_set_fullscreen(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Gets the video size of output num (0 for the first); false when there is no such output.
+        /// </summary>
+        public bool GetVideoSize(uint num, out uint width, out uint height)
+        {
+            width = 0;
+            height = 0;
+            int result = InteropMethods.libvlc_video_get_size(p_media_player, num, ref width, ref height);
+            InteropMethods.CheckException();
+            return result == 0;
+        }
+
+        /// <summary>
+        /// Gets or sets the scale factor, 0 fitting the video to the window.
+        /// </summary>
+        public float Scale
+        {
+            get
+            {
+                float scale = InteropMethods.libvlc_video_get_scale(p_media_player);
+                InteropMethods.CheckException();
+                return scale;
+            }
+            set
+            {
+                InteropMethods.libvlc_video_set_scale(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the aspect ratio such as "16:9"; null restores the source's.
+        /// </summary>
+        public string AspectRatio
+        {
+            get
+            {
+                string ratio = InteropMethods.value(InteropMethods.libvlc_video_get_aspect_ratio(p_media_player));
+                InteropMethods.CheckException();
+                return ratio;
+            }
+            set
+            {
+                InteropMethods.libvlc_video_set_aspect_ratio(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the crop geometry such as "16:9" or "20x20+4+4"; null removes cropping.
+        /// </summary>
+        public string CropGeometry
+        {
+            get
+            {
+                string geometry = InteropMethods.value(InteropMethods.libvlc_video_get_crop_geometry(p_media_player));
+                InteropMethods.CheckException();
+                return geometry;
+            }
+            set
+            {
+                InteropMethods.libvlc_video_set_crop_geometry(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Sets the deinterlace mode such as "blend"; null disables deinterlacing.
+        /// </summary>
+        public string Deinterlace
+        {
+            set
+            {
+                InteropMethods.libvlc_video_set_deinterlace(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Gets the number of video outputs.
+        /// </summary>
+        public uint HasVout
+        {
+            get
+            {
+                uint count = InteropMethods.libvlc_media_player_has_vout(p_media_player);
+                InteropMethods.CheckException();
+                return count;
+            }
+        }
+
+        public float Fps
+        {
+            get
+            {
+                float fps = InteropMethods.libvlc_media_player_get_fps(p_media_player);
+                InteropMethods.CheckException();
+                return fps;
+            }
+        }
+
+        /// <summary>
+        /// Saves a snapshot of output num to a file; a width or height of 0 keeps the ratio.
+        /// </summary>
+        /// <returns>True on success</returns>
+        public bool TakeSnapshot(uint num, string filePath, uint width, uint height)
+        {
+            int result = InteropMethods.libvlc_video_take_snapshot(p_media_player, num, filePath, width, height);
+            InteropMethods.CheckException();
+            return result == 0;
+        }
+
+        #endregion Video output
+
+        #region Video tracks, subtitles and teletext
+
+        public int VideoTrackCount
+        {
+            get
+            {
+                int count = InteropMethods.libvlc_video_get_track_count(p_media_player);
+                InteropMethods.CheckException();
+                return count;
+            }
+        }
+
+        /// <summary>
+        /// Gets the names of the video tracks, keyed by their position in the list.
+        /// </summary>
+        public Dictionary<int, string> VideoTrackList
+        {
+            get
+            {
+                IntPtr tracks = InteropMethods.libvlc_video_get_track_description(p_media_player);
+                InteropMethods.CheckException();
+                return ReadTrackList(tracks);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the video track by its id.
+        /// </summary>
+        public int VideoTrack
+        {
+            get
+            {
+                int track = InteropMethods.libvlc_video_get_track(p_media_player);
+                InteropMethods.CheckException();
+                return track;
+            }
+            set
+            {
+                InteropMethods.libvlc_video_set_track(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the subtitle track by its id, -1 for none.
+        /// </summary>
+        public int Subtitle
+        {
+            get
+            {
+                int spu = InteropMethods.libvlc_video_get_spu(p_media_player);
+                InteropMethods.CheckException();
+                return spu;
+            }
+            set
+            {
+                InteropMethods.libvlc_video_set_spu(p_media_player, (uint)value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        public int SubtitleCount
+        {
+            get
+            {
+                int count = InteropMethods.libvlc_video_get_spu_count(p_media_player);
+                InteropMethods.CheckException();
+                return count;
+            }
+        }
+
+        /// <summary>
+        /// Gets the names of the subtitle tracks, keyed by their position in the list.
+        /// </summary>
+        public Dictionary<int, string> SubtitleList
+        {
+            get
+            {
+                IntPtr tracks = InteropMethods.libvlc_video_get_spu_description(p_media_player);
+                InteropMethods.CheckException();
+                return ReadTrackList(tracks);
+            }
+        }
+
+        /// <summary>
+        /// Adds a subtitle file to the playing media.
+        /// </summary>
+        /// <returns>True on success</returns>
+        public bool SetSubtitleFile(string path)
+        {
+            bool result = InteropMethods.libvlc_video_set_subtitle_file(p_media_player, path);
+            InteropMethods.CheckException();
+            return result;
+        }
+
+        /// <summary>
+        /// Gets or sets the teletext page.
+        /// </summary>
+        public int Teletext
+        {
+            get
+            {
+                int page = InteropMethods.libvlc_video_get_teletext(p_media_player);
+                InteropMethods.CheckException();
+                return page;
+            }
+            set
+            {
+                InteropMethods.libvlc_video_set_teletext(p_media_player, value);
+                InteropMethods.CheckException();
+            }
+        }
+
+        public void ToggleTeletext()
+        {
+            InteropMethods.libvlc_toggle_teletext(p_media_player);
+            InteropMethods.CheckException();
+        }
+
+        /// <summary>
+        /// Reads a track description list as VlcAudio.TrackList does, then releases it.
+        /// </summary>
+        private static Dictionary<int, string> ReadTrackList(IntPtr tracks)
+        {
+            Dictionary<int, string> results = new Dictionary<int, string>();
+            IntPtr current = tracks;
+            int track = 0;
+            while (current != IntPtr.Zero)
+            {
+                VlcTrackDescription t = (VlcTrackDescription)Marshal.PtrToStructure(current, typeof(VlcTrackDescription));
+                results[track] = Encoding.UTF8.GetString(Encoding.Default.GetBytes(t.psz_name));
+                current = t.p_next;
+                track++;
+            }
+            InteropMethods.libvlc_track_description_release(tracks);
+            return results;
+        }
+
+        #endregion Video tracks, subtitles and teletext
+
+        #region Marquee and adjust
+
+        public int GetMarqueeInt(libvlc_video_marquee_option_t option)
+        {
+            int value = InteropMethods.libvlc_video_get_marquee_int(p_media_player, option);
+            InteropMethods.CheckException();
+            return value;
+        }
+
+        public void SetMarqueeInt(libvlc_video_marquee_option_t option, int value)
+        {
+            InteropMethods.libvlc_video_set_marquee_int(p_media_player, option, value);
+            InteropMethods.CheckException();
+        }
+
+        public string GetMarqueeString(libvlc_video_marquee_option_t option)
+        {
+            string value = InteropMethods.libvlc_video_get_marquee_string(p_media_player, option);
+            InteropMethods.CheckException();
+            return value;
+        }
+
+        /// <summary>
+        /// The text goes to libVLC as zero-terminated UTF-8.
+        /// </summary>
+        public void SetMarqueeString(libvlc_video_marquee_option_t option, string value)
+        {
+            byte[] text = Encoding.UTF8.GetBytes(value + "\0");
+            InteropMethods.libvlc_video_set_marquee_string(p_media_player, option, text);
+            InteropMethods.CheckException();
+        }
+
+        /// <summary>
+        /// Gets an adjust option (libvlc_video_adjust_option_t) that takes an int.
+        /// </summary>
+        public int GetAdjustInt(uint option)
+        {
+            int value = InteropMethods.libvlc_video_get_adjust_int(p_media_player, option);
+            InteropMethods.CheckException();
+            return value;
+        }
+
+        public void SetAdjustInt(uint option, int value)
+        {
+            InteropMethods.libvlc_video_set_adjust_int(p_media_player, option, value);
+            InteropMethods.CheckException();
+        }
+
+        /// <summary>
+        /// Gets an adjust option (libvlc_video_adjust_option_t) that takes a float.
+        /// </summary>
+        public float GetAdjustFloat(uint option)
+        {
+            float value = InteropMethods.libvlc_video_get_adjust_float(p_media_player, option);
+            InteropMethods.CheckException();
+            return value;
+        }
+
+        public void SetAdjustFloat(uint option, float value)
+        {
+            InteropMethods.libvlc_video_set_adjust_float(p_media_player, option, value);
+            InteropMethods.CheckException();
+        }
+
+        #endregion Marquee and adjust
 
         #region Events
 

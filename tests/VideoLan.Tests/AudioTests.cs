@@ -16,7 +16,9 @@ namespace VideoLan.Tests
                 player.Media = media;
                 player.Play();
                 VlcAudio audio = player.Audio;
-                TestMedia.WaitFor(delegate { return audio.TrackCount == 2 && audio.Track >= 0; }, "the audio track");
+                // The output plays buffers once it has started.
+                TestMedia.WaitFor(delegate { return media.Stats.i_played_abuffers > 0; }, "audio played");
+                Assert.Equal(2, audio.TrackCount);
 
                 Assert.Equal("Disable", audio.TrackList[0]);
                 Assert.Equal(2, audio.TrackList.Count);
