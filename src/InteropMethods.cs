@@ -111,8 +111,8 @@ namespace VideoLan
     internal static extern void libvlc_log_iterator_free(IntPtr p_iter);
 
     /// <summary>
-    /// bool here and in the other signatures is marshalled as a 4-byte value, which matches the C
-    /// int libVLC uses for truth values.
+    /// bool here and in the other signatures that return a truth value is marshalled as a 4-byte
+    /// value, which matches the C int libVLC uses for truth values.
     /// </summary>
     [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
     internal static extern bool libvlc_log_iterator_has_next(IntPtr p_iter);
@@ -480,8 +480,11 @@ namespace VideoLan
     [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void libvlc_audio_output_list_release(IntPtr p_list);
 
+    /// <summary>
+    /// Returns 0 on success and -1 on error.
+    /// </summary>
     [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern bool libvlc_audio_output_set(IntPtr p_mi, [MarshalAs(UnmanagedType.LPStr)]string psz_name);
+    internal static extern int libvlc_audio_output_set(IntPtr p_mi, [MarshalAs(UnmanagedType.LPStr)]string psz_name);
 
     /// <summary>
     /// psz_audio_output is a module name taken from the list returned by

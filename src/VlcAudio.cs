@@ -226,7 +226,7 @@ namespace VideoLan
 		/// <returns>True on success</returns>
 		public bool SetOutput(string psz_name)
 		{
-			bool b = InteropMethods.libvlc_audio_output_set(_Player.p_media_player, psz_name);
+			bool b = InteropMethods.libvlc_audio_output_set(_Player.p_media_player, psz_name) == 0;
 			InteropMethods.CheckException();
 
 			return b;

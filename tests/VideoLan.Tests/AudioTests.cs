@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Xunit;
 
 namespace VideoLan.Tests
@@ -38,6 +39,30 @@ namespace VideoLan.Tests
                 audio.Track = -1;
                 TestMedia.WaitFor(delegate { return audio.Track == -1; }, "no track");
                 Assert.NotEqual(-1, track);
+            }
+        }
+
+        [Fact]
+        public void AudioOutputsAndTheirDevices()
+        {
+            using (VideoLanClient client = new VideoLanClient(TestMedia.Options))
+            using (VlcMediaPlayer player = client.NewMediaPlayer())
+            {
+                VlcAudio audio = player.Audio;
+                Dictionary<string, string> outputs = audio.OutputList;
+                Assert.False(String.IsNullOrEmpty(outputs["alsa"]));
+                Assert.False(String.IsNullOrEmpty(outputs["adummy"]));
+                Assert.True(audio.SetOutput("adummy"));
+                Assert.False(audio.SetOutput("no-such-output"));
+
+                int count = audio.OutputDeviceCount("alsa");
+                Assert.True(count >= 1);
+                for (int i = 0; i < count; i++)
+                {
+                    Assert.False(String.IsNullOrEmpty(audio.OutputDeviceId("alsa", i)));
+                    Assert.False(String.IsNullOrEmpty(audio.OutputDeviceLongName("alsa", i)));
+                }
+                audio.SetOutputDevice("alsa", audio.OutputDeviceId("alsa", 0));
             }
         }
     }
