@@ -714,8 +714,7 @@ namespace VideoLan
         {
             add
             {
-                if (!_EventManager.IsAttached(VlcEventType.MediaPlayerPositionChanged))
-                    _EventManager.AttachEvent(VlcEventType.MediaPlayerPositionChanged, _PositionChangedCallback, IntPtr.Zero);
+                _EventManager.AttachEvent(VlcEventType.MediaPlayerPositionChanged, _PositionChangedCallback, IntPtr.Zero);
                 _PositionChanged += value;
             }
             remove
@@ -734,8 +733,7 @@ namespace VideoLan
             add
             {
                 foreach (VlcEventType type in _StateEvents.Keys)
-                    if (!_EventManager.IsAttached(type))
-                        _EventManager.AttachEvent(type, _StateChangedCallback, IntPtr.Zero);
+                    _EventManager.AttachEvent(type, _StateChangedCallback, IntPtr.Zero);
                 _StateChanged += value;
             }
             remove
