@@ -37,6 +37,12 @@ namespace VideoLan
     internal static extern void libvlc_release(IntPtr p_instance);
 
     /// <summary>
+    /// Frees memory that libVLC allocated and handed to the caller.
+    /// </summary>
+    [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
+    internal static extern void libvlc_free(IntPtr ptr);
+
+    /// <summary>
     /// Returned as IntPtr rather than string because the marshaller would try to free a returned
     /// string pointer. This text is static inside libVLC and must be read with value.
     /// </summary>
@@ -441,8 +447,11 @@ namespace VideoLan
     [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int libvlc_video_get_marquee_int(IntPtr p_mi, [MarshalAs(UnmanagedType.U4)]libvlc_video_marquee_option_t option);
 
+    /// <summary>
+    /// The text is allocated by libVLC; release it with libvlc_free.
+    /// </summary>
     [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
-    internal static extern string libvlc_video_get_marquee_string(IntPtr p_mi, [MarshalAs(UnmanagedType.U4)]libvlc_video_marquee_option_t option);
+    internal static extern IntPtr libvlc_video_get_marquee_string(IntPtr p_mi, [MarshalAs(UnmanagedType.U4)]libvlc_video_marquee_option_t option);
 
     [DllImport("libvlc", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void libvlc_video_set_marquee_int(IntPtr p_mi, [MarshalAs(UnmanagedType.U4)]libvlc_video_marquee_option_t option, int i_val);

@@ -32,10 +32,16 @@ namespace VideoLan
                 // The current directory is switched to the install folder in args[0] only while
                 // the engine is created, and the previous one is put back afterwards.
                 Environment.CurrentDirectory = args[0];
-                // The whole array goes to the engine, so args[0] is passed as an argument as well.
-                p_instance = InteropMethods.libvlc_new(args.Length, args);
-                InteropMethods.CheckException();
-                Environment.CurrentDirectory = cd;
+                try
+                {
+                    // The whole array goes to the engine, so args[0] is passed as an argument as well.
+                    p_instance = InteropMethods.libvlc_new(args.Length, args);
+                    InteropMethods.CheckException();
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cd;
+                }
             }
         }
 

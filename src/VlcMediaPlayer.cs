@@ -656,8 +656,10 @@ namespace VideoLan
 
         public string GetMarqueeString(libvlc_video_marquee_option_t option)
         {
-            string value = InteropMethods.libvlc_video_get_marquee_string(p_media_player, option);
+            IntPtr text = InteropMethods.libvlc_video_get_marquee_string(p_media_player, option);
             InteropMethods.CheckException();
+            string value = InteropMethods.value(text);
+            InteropMethods.libvlc_free(text);
             return value;
         }
 
